@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class ButtonFunc : MonoBehaviour {
+	void Start () {
+	}
+	void Update () {
+	}
+}
