@@ -32,7 +32,7 @@ public class AppearAnim : MonoBehaviour {
 
     animTimer += Time.deltaTime;
     if (mMode == 0) {
-      // Only mode 0 waits for the delay. Modes 1 and 2 finish on the first busy frame.
+      // Mode 0 keeps the panel hidden and its button off until the delay has passed.
       if (animTimer < animDelay) {
         c0.SetAlphaRecursive(0.0f,true);
         c1.enabled = false;
@@ -42,6 +42,10 @@ public class AppearAnim : MonoBehaviour {
         c1.enabled = true;
         animBusy = false;
       }
+    }
+    // Modes 1 and 2 wait for the delay too, then show everything at once.
+    if (animTimer < animDelay) {
+      return;
     }
     if (mMode == 1) {
       c2.color = new Color(1.0f,1.0f,1.0f,  1.0f);

@@ -159,4 +159,17 @@ public class RuleTests {
     Assert.Equal(new Rect(0.1f, 0.25f, 0.8f, 0.5f), cam.rect);
     Assert.Equal(2, cam.orthographicSize);
   }
+
+  [Fact]
+  public void NumberKeysAndTheInputWindowWaitForTheirDelays() {
+    Play p = new Play().ToMazeSelect().ToGame(0);
+    p.Go("click " + Play.MAIN + "Panel Footer Main/Button Answer", "wait 0.3");
+    Assert.False(p.m_Host.Click(Play.MAIN + "Panel Footer NumKey/Button Num5"));
+    Assert.False(p.m_Host.Click(Play.MAIN + "Panel InputWindow/Button OK"));
+    p.Go("wait 0.3");
+    Assert.True(p.m_Host.Click(Play.MAIN + "Panel Footer NumKey/Button Num5"));
+    Assert.False(p.m_Host.Click(Play.MAIN + "Panel InputWindow/Button OK"));
+    p.Go("wait 0.45");
+    Assert.True(p.m_Host.Click(Play.MAIN + "Panel InputWindow/Button OK"));
+  }
 }
