@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.IO;
 using System.Text;
 using UnityEngine;
 
@@ -13,7 +14,7 @@ public class Host {
 
   public Host(string saveFolder) {
     PlayerLoop.Clear();
-    Application.persistentDataPath = saveFolder;
+    Application.persistentDataPath = Directory.CreateDirectory(saveFolder).FullName;
     m_PanelAll = SceneBuilder.Build().transform.Find("Camera/Anchor/Panel All");
     PlayerLoop.Step(FRAME);
   }

@@ -37,8 +37,8 @@ public class MyRoot : MonoBehaviour {
   }
   // Mazes in each of the four levels.
   static readonly int[] MAZE_CNT = { 40, 40, 40, 40 };
-  public const int MAZE_MAX = 160;
-  public const int LABEL_MAX = 10;
+  const int MAZE_MAX = 160;
+  const int LABEL_MAX = 10;
 
   // The separate edition; this build is the free one.
   public static readonly bool isKuroVerson = false;
@@ -56,9 +56,9 @@ public class MyRoot : MonoBehaviour {
       public bool m_New;
       public bool m_Clear;
       public float m_Time;
-      public LABEL[] m_Label = new LABEL[0];
+      public LABEL[] m_Label;
     }
-    public MAZECONDITION[] m_MazeCondition = new MAZECONDITION[0];
+    public MAZECONDITION[] m_MazeCondition;
     public Lang m_Language;
     public int m_TotalStartCount;
   }

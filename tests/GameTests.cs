@@ -35,10 +35,11 @@ public class GameTests {
     for (int i = 0; i < 4; i++) p = p.Again();
     Assert.Equal(5, MyRoot.glb.m_BackupData.m_TotalStartCount);
     Assert.Equal(1, MyRoot.glb.com_MyRoot.m_InterstitialAdReq);
+    TextWriter stdout = Console.Out;
     StringWriter log = new StringWriter();
     Console.SetOut(log);
     p.Go("wait 0.02");
-    Console.SetOut(new StreamWriter(Console.OpenStandardOutput()) { AutoFlush = true });
+    Console.SetOut(stdout);
     Assert.Equal(1, MyRoot.glb.com_MyRoot.m_InterstitialAdStatus);
     Assert.Contains("interstitial ad: " + SceneBuilder.INTERSTITIAL_AD_UNIT_ID, log.ToString());
     Assert.DoesNotContain("se_logo", log.ToString());
