@@ -4,7 +4,7 @@ using UnityEngine;
 
 /// <summary>
 /// Builds the game's scene and its note prefab in code, as Unity would load them from the scene
-/// file (the tree of shared/SCENE.md). The pictures and sounds are names only.
+/// file (the tree of ../shared/SCENE.md). The pictures and sounds are names only.
 /// </summary>
 public static class SceneBuilder {
   public const string INTERSTITIAL_AD_UNIT_ID = "example-interstitial";
