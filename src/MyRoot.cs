@@ -37,7 +37,6 @@ public class MyRoot : MonoBehaviour {
   }
   // Mazes in each of the four levels.
   static readonly int[] MAZE_CNT = { 40, 40, 40, 40 };
-  const int MAZE_MAX = 160;
   const int LABEL_MAX = 10;
 
   // The separate edition; this build is the free one.
@@ -156,8 +155,8 @@ public class MyRoot : MonoBehaviour {
     else {
       // A new save: maze 0 of each level is open and new.
       BACKUPDATA data = new BACKUPDATA();
-      data.m_MazeCondition = new BACKUPDATA.MAZECONDITION[MAZE_MAX];
-      for (int i = 0; i < MAZE_MAX; i++) {
+      data.m_MazeCondition = new BACKUPDATA.MAZECONDITION[GetMazeTop(MAZE_CNT.Length)];
+      for (int i = 0; i < data.m_MazeCondition.Length; i++) {
         data.m_MazeCondition[i] = new BACKUPDATA.MAZECONDITION();
         data.m_MazeCondition[i].m_Label = new BACKUPDATA.MAZECONDITION.LABEL[LABEL_MAX];
         for (int j = 0; j < LABEL_MAX; j++) {
