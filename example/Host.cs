@@ -95,6 +95,7 @@ public class Host {
     Input.SetKey(KeyCode.Escape, true);
     PlayerLoop.Step(FRAME);
     Input.SetKey(KeyCode.Escape, false);
+    PlayerLoop.Step(FRAME);
   }
 
   /// <summary>

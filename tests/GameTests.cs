@@ -263,7 +263,7 @@ public class GameTests {
     Assert.True(p.Shown(Play.MAIN + "Panel Footer Main"));
     p.Go("back");
     Assert.True(p.Shown(SURRENDER));
-    p.Go("wait 0.1", "back");
+    p.Go("back");
     Assert.False(p.Shown(SURRENDER));
     Assert.True(p.Shown(Play.MAIN + "Panel Footer Main"));
     p.Go("wait 0.1", "back", "click " + SURRENDER + "/Button Yes", "wait 0.6");
