@@ -183,6 +183,11 @@ public class MyRoot : MonoBehaviour {
     glb.m_BackButtonPrv = glb.m_BackButtonNow;
     // The escape key is Android's back key.
     glb.m_BackButtonNow = Input.GetKey(KeyCode.Escape) ? 1 : 0;
+    // On the explanation's last page the back key leaves as its Back button does.
+    if (glb.m_BackButtonPrv == 0 && glb.m_BackButtonNow == 1 && glb.m_GameCond_ActiveExplainExit == 1
+        && transform.Find("Camera/Anchor/Panel All/" + SCENE_PANEL[(int)Scene.SCENE_GAME_EXPLAIN]).gameObject.activeSelf) {
+      ChangeScene(Scene.SCENE_MAZE_SELECT);
+    }
     if (m_InterstitialAdReq == 1) {
       m_InterstitialAdReq = 0;
       IGoogleMobileAdsInterstitialClient client = new InterstitialClient();

@@ -206,6 +206,8 @@ public class GameTests {
     Assert.Equal("res2D_ProblemA/monhelp001", p.Get<UITexture>(EXPLAIN + "Texture A").mainTexture.name);
     Assert.False(p.Shown(EXPLAIN + "Panel Footer/Button Left"));
     Assert.False(p.Shown(EXPLAIN + "Panel Footer/Button Back"));
+    p.Go("back");
+    Assert.True(p.Shown("Panel Scene GameExplain"));
     p.Go("click " + EXPLAIN + "Panel Footer/Button Right");
     Assert.Equal("問題1の解説 2", p.Get<UILabel>(EXPLAIN + "LabelKaisetsu").text);
     Assert.False(p.Shown(EXPLAIN + "Panel Footer/Button Right"));
@@ -217,10 +219,13 @@ public class GameTests {
     Assert.Equal("問題1の解説 1", p.Get<UILabel>(EXPLAIN + "LabelKaisetsu").text);
     Assert.False(p.Shown(EXPLAIN + "Panel Footer/Button Back"));
     p.Get<SceneGameExplain>("Panel Scene GameExplain").OnButtonPrev();
-    p.Go("wait 0.02", "click " + EXPLAIN + "Panel Footer/Button Right", "click " + EXPLAIN + "Panel Footer/Button Back", "wait 0.6");
+    p.Go("wait 0.02", "click " + EXPLAIN + "Panel Footer/Button Right", "back");
     Assert.True(p.Shown("Panel Scene MazeSelect"));
     Assert.True(p.Shown(Play.CELL + "00/Sprite Check"));
     Assert.Equal("sgn_checkbox3", p.Sprite(Play.CELL + "01/Sprite Box"));
+    p.Go("wait 2");
+    p.ToGame(1).Go("back");
+    Assert.True(p.Shown(Play.MAIN + "Panel Footer Surrender"));
   }
 
   [Fact]
