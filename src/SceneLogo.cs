@@ -102,6 +102,7 @@ public class SceneLogo : MonoBehaviour {
     go1 = transform.parent.FindChild("Panel Common").gameObject;
     go2 = go1.transform.FindChild("Button wnd_open_j").gameObject;
     go2.SetActive(false);
+    m_Active = false;
     MyRoot.glb.com_MyRoot.ChangeScene(m_Scene);
   }
 }
