@@ -37,7 +37,7 @@ public class DDLabel : MonoBehaviour {
 	void Update () {
 		// 0 idle, 1 hold starts, 2 growing, 3 pulsing while held, 101 released, 201 dropped on the
 		// trash.
-		switch ( (int)m_cond ) {
+		switch ( m_cond ) {
 		case 0:
 			// 何もしない
 			break;
@@ -58,13 +58,13 @@ public class DDLabel : MonoBehaviour {
 		case 2: // 連続拡大(押し込み)中
 			Time.timeScale = 1.0f;
 			m_Time += Time.deltaTime;
-			if ( (float)m_Time < 0.2f ) {
+			if ( m_Time < 0.2f ) {
 				// Grows linearly over 0.2 s from 1.0 to 1.6. At 0.1 s the scale is 1.3.
-				m_Scale = 1.0f + 0.6f * (float)m_Time / 0.2f;
-				gameObject.transform.localScale = m_BaseScale * (float)m_Scale;
+				m_Scale = 1.0f + 0.6f * m_Time / 0.2f;
+				gameObject.transform.localScale = m_BaseScale * m_Scale;
 			} else {
 				m_Scale = 1.6f;
-				gameObject.transform.localScale = m_BaseScale * (float)m_Scale;
+				gameObject.transform.localScale = m_BaseScale * m_Scale;
 				m_Time = 0.0f;
 				m_cond++;
 			}
@@ -74,8 +74,8 @@ public class DDLabel : MonoBehaviour {
 			Time.timeScale = 1.0f;
 			m_Time += Time.deltaTime;
 			// unit is [Hz]
-			m_Scale = 1.6f + 0.2f * Mathf.Sin(2.0f * Mathf.PI * (float)m_Time);
-			gameObject.transform.localScale = m_BaseScale * (float)m_Scale;
+			m_Scale = 1.6f + 0.2f * Mathf.Sin(2.0f * Mathf.PI * m_Time);
+			gameObject.transform.localScale = m_BaseScale * m_Scale;
 			break;
 
 		case 101: // 拡大(押し込み)解除
@@ -177,7 +177,7 @@ public class DDLabel : MonoBehaviour {
 		// [-320, 320].
 		int height_of_screen = Mathf.Min(root.manualHeight,1136);
 
-		Vector3 screenSize = new Vector3(320f, (float)(height_of_screen/2));
+		Vector3 screenSize = new Vector3(320f, height_of_screen/2);
 		
 		float x_left = -1.0f * (screenSize.x);
 		float x_right = 1.0f * (screenSize.x);
@@ -186,17 +186,17 @@ public class DDLabel : MonoBehaviour {
 
 		Vector3 v = gameObject.transform.localPosition;
 		
-		if ( v.x < (float)x_left ) {
-			v.x = (float)x_left;
+		if ( v.x < x_left ) {
+			v.x = x_left;
 		}
-		if ( v.x > (float)x_right ) {
-			v.x = (float)x_right;
+		if ( v.x > x_right ) {
+			v.x = x_right;
 		}
-		if ( v.y < (float)y_lower ) {
-			v.y = (float)y_lower;
+		if ( v.y < y_lower ) {
+			v.y = y_lower;
 		}
-		if ( v.y > (float)y_upper ) {
-			v.y = (float)y_upper;
+		if ( v.y > y_upper ) {
+			v.y = y_upper;
 		}
 
 		gameObject.transform.localPosition = v;

@@ -170,7 +170,7 @@ public class SceneGameMain : MonoBehaviour
 		//----迷路の問題----//
 		GameObject panelHeader = gameObject.transform.FindChild("Panel Header").gameObject;
 		MyRoot.glb.m_Work.m_MazeTimeSecond = m_RunningTime;
-		GameObject obj = (GameObject)panelHeader.transform.FindChild("Panel Time").gameObject;
+		GameObject obj = panelHeader.transform.FindChild("Panel Time").gameObject;
 		DrawTime drawTime = (DrawTime)obj.GetComponent("DrawTime");
 		drawTime.m_Invalid = MyRoot.glb.m_Work.m_MazeTimeInvalid;
 		drawTime.time = MyRoot.glb.m_Work.m_MazeTimeSecond;
@@ -186,7 +186,7 @@ public class SceneGameMain : MonoBehaviour
 				// The clock stops as soon as judging begins, so the judge animation time is not
 				// counted.
 				m_RunningTimeActive = false;
-				GameObject obj1 = (GameObject)transform.FindChild("Panel JudgeEffect0/Sprite").gameObject;
+				GameObject obj1 = transform.FindChild("Panel JudgeEffect0/Sprite").gameObject;
 				UISprite speJudgeEffect0_Sprite = (UISprite)obj1.GetComponent(typeof(UISprite));
 				speJudgeEffect0_Sprite.spriteName = "sgn_lamp0";
 				transform.FindChild("Panel JudgeEffect0").gameObject.SetActive(true);
@@ -202,7 +202,7 @@ public class SceneGameMain : MonoBehaviour
 				break;
 			case 2:
 				NGUITools.PlaySound(audioClip_Jingle, audioVolume, audioPitch);
-				GameObject obj2 = (GameObject)transform.FindChild("Panel JudgeEffect1/Sprite").gameObject;
+				GameObject obj2 = transform.FindChild("Panel JudgeEffect1/Sprite").gameObject;
 				UISprite speJudgeEffect1_Sprite = (UISprite)obj2.GetComponent(typeof(UISprite));
 				speJudgeEffect1_Sprite.spriteName = "sgn_lamp0";
 				transform.FindChild("Panel JudgeEffect1").gameObject.SetActive(true);
@@ -232,7 +232,7 @@ public class SceneGameMain : MonoBehaviour
 				m_JudgeAnimTime += Time.deltaTime;
 				if (m_JudgeAnimTime < 1.0f)
 				{
-					GameObject obj3a = (GameObject)transform.FindChild("Panel JudgeEffect1/Sprite").gameObject;
+					GameObject obj3a = transform.FindChild("Panel JudgeEffect1/Sprite").gameObject;
 					UISprite speJudgeEffect1_Sprite2a = (UISprite)obj3a.GetComponent(typeof(UISprite));
 					// The lamp switches between the two sprites every 0.125 s for the first
 					// second. After that it holds until 2 s before the result is shown.
@@ -244,7 +244,7 @@ public class SceneGameMain : MonoBehaviour
 				}
 				else
 				{
-					GameObject obj3 = (GameObject)transform.FindChild("Panel JudgeEffect1/Sprite").gameObject;
+					GameObject obj3 = transform.FindChild("Panel JudgeEffect1/Sprite").gameObject;
 					UISprite speJudgeEffect1_Sprite2 = (UISprite)obj3.GetComponent(typeof(UISprite));
 					if (m_AnswerCorrect == true)
 					{
@@ -277,7 +277,7 @@ public class SceneGameMain : MonoBehaviour
 				else
 				{
 					transform.FindChild("Panel JudgeEffect1").gameObject.SetActive(false);
-					GameObject obj4 = (GameObject)transform.FindChild("Panel JudgeEffect2/Sprite").gameObject;
+					GameObject obj4 = transform.FindChild("Panel JudgeEffect2/Sprite").gameObject;
 					UISprite speJudgeEffect2_Sprite = (UISprite)obj4.GetComponent(typeof(UISprite));
 					if (m_AnswerCorrect == true)
 					{
@@ -335,7 +335,7 @@ public class SceneGameMain : MonoBehaviour
 						// scene change, so this Update stops running the timer and judge logic.
 						m_Active = false;
 						GameObject panelAll = GameObject.Find("UI Root (2D)/Camera/Anchor/Panel All");
-						GameObject obj5 = (GameObject)panelAll.transform.FindChild("Panel Scene GameExplain").gameObject;
+						GameObject obj5 = panelAll.transform.FindChild("Panel Scene GameExplain").gameObject;
 						SceneGameExplain component = (SceneGameExplain)obj5.GetComponent("SceneGameExplain");
 						component.m_PhaseReset = true;
 						FusenshiObjEraseAll();
@@ -399,9 +399,9 @@ public class SceneGameMain : MonoBehaviour
 		DrawNumber drawNumber = (DrawNumber)goNumber.GetComponent("DrawNumber");
 		drawNumber.enabled = true;
 		drawNumber.m_Number = value;
-		GameObject goDig0 = (GameObject)goNumber.transform.FindChild("dig0").gameObject;
-		GameObject goDig1 = (GameObject)goNumber.transform.FindChild("dig1").gameObject;
-		GameObject goDig2 = (GameObject)goNumber.transform.FindChild("dig2").gameObject;
+		GameObject goDig0 = goNumber.transform.FindChild("dig0").gameObject;
+		GameObject goDig1 = goNumber.transform.FindChild("dig1").gameObject;
+		GameObject goDig2 = goNumber.transform.FindChild("dig2").gameObject;
 		UISprite numberDig0 = (UISprite)goDig0.GetComponent("UISprite");
 		UISprite numberDig1 = (UISprite)goDig1.GetComponent("UISprite");
 		UISprite numberDig2 = (UISprite)goDig2.GetComponent("UISprite");
@@ -409,7 +409,7 @@ public class SceneGameMain : MonoBehaviour
 		numberDig1.depth = depth + 1;
 		numberDig2.depth = depth + 1;
 		// 付箋画像
-		GameObject goSprite = (GameObject)go.transform.FindChild("Sprite").gameObject;
+		GameObject goSprite = go.transform.FindChild("Sprite").gameObject;
 		UISprite sprite = (UISprite)goSprite.GetComponent("UISprite");
 		sprite.spriteName = "fusen" + color.ToString("D1");
 		sprite.depth = depth;
@@ -419,7 +419,7 @@ public class SceneGameMain : MonoBehaviour
 	
 	void FusenshiObjEraseAll()
 	{
-		GameObject goFusenshiFolder = (GameObject)transform.FindChild("Panel FusenFolder").gameObject;
+		GameObject goFusenshiFolder = transform.FindChild("Panel FusenFolder").gameObject;
 		foreach (Transform childObj in goFusenshiFolder.transform)
 		{ 
 			Destroy(childObj.gameObject);
@@ -428,7 +428,7 @@ public class SceneGameMain : MonoBehaviour
 
 	int FusenshiObjCount()
 	{
-		GameObject goFusenshiFolder = (GameObject)transform.FindChild("Panel FusenFolder").gameObject;
+		GameObject goFusenshiFolder = transform.FindChild("Panel FusenFolder").gameObject;
 		return(goFusenshiFolder.transform.childCount);
 	}
 	
@@ -449,15 +449,15 @@ public class SceneGameMain : MonoBehaviour
 			label[i].m_Kind = 0;
 			label[i].m_Value = 0;
 		}
-		GameObject goFusenshiFolder = (GameObject)transform.FindChild("Panel FusenFolder").gameObject;
+		GameObject goFusenshiFolder = transform.FindChild("Panel FusenFolder").gameObject;
 		foreach (Transform childObj in goFusenshiFolder.transform)
 		{
 			// 数字
-			GameObject goNum = (GameObject)childObj.FindChild("FusenshiNumber").gameObject;
+			GameObject goNum = childObj.FindChild("FusenshiNumber").gameObject;
 			DrawNumber drawNum = (DrawNumber)goNum.GetComponent("DrawNumber");
 			int value = drawNum.m_Number;
 			// 色
-			GameObject goSprite = (GameObject)childObj.FindChild("Sprite").gameObject;
+			GameObject goSprite = childObj.FindChild("Sprite").gameObject;
 			UISprite sprite = (UISprite)goSprite.GetComponent("UISprite");
 			// The colour is read back from the sprite name: "fusen" is 5 characters, so the digit
 			// at index 5 is the colour set in FusenshiObjMake. This relies on the colour being a
@@ -583,8 +583,8 @@ public class SceneGameMain : MonoBehaviour
 		m_FusenshiColor = n;
 		transform.FindChild("Panel Footer Main").gameObject.SetActive(false);
 		transform.FindChild("Panel Footer Fusen").gameObject.SetActive(false);
-		GameObject goInputWindow = (GameObject)transform.FindChild("Panel InputWindow").gameObject;
-		GameObject goFusen = (GameObject)goInputWindow.transform.FindChild("Sprite (fusen)").gameObject;
+		GameObject goInputWindow = transform.FindChild("Panel InputWindow").gameObject;
+		GameObject goFusen = goInputWindow.transform.FindChild("Sprite (fusen)").gameObject;
 		goFusen.SetActive(true);
 		UISprite spriteFusen = (UISprite)goFusen.GetComponent(typeof(UISprite));
 		spriteFusen.spriteName = "fusen" + n.ToString("D1");
@@ -603,26 +603,26 @@ public class SceneGameMain : MonoBehaviour
 	public void OnButtonHint()
 	{
 		m_Condition = CONDITION.HINT_YESNO;
-		GameObject panelCommon = (GameObject)transform.parent.FindChild("Panel Common").gameObject;
-		GameObject spriteWnd = (GameObject)panelCommon.transform.FindChild("Sprite (wnd_hint_j)").gameObject;
+		GameObject panelCommon = transform.parent.FindChild("Panel Common").gameObject;
+		GameObject spriteWnd = panelCommon.transform.FindChild("Sprite (wnd_hint_j)").gameObject;
 		spriteWnd.SetActive(true);
-		GameObject panelSceneGameMain = (GameObject)transform.parent.FindChild("Panel Scene GameMain").gameObject;
-		GameObject panelHintYesNo = (GameObject)panelSceneGameMain.transform.FindChild("Panel Footer HintYesNo").gameObject;
+		GameObject panelSceneGameMain = transform.parent.FindChild("Panel Scene GameMain").gameObject;
+		GameObject panelHintYesNo = panelSceneGameMain.transform.FindChild("Panel Footer HintYesNo").gameObject;
 		panelHintYesNo.SetActive(true);
-		GameObject panelFooterMain = (GameObject)panelSceneGameMain.transform.FindChild("Panel Footer Main").gameObject;
+		GameObject panelFooterMain = panelSceneGameMain.transform.FindChild("Panel Footer Main").gameObject;
 		panelFooterMain.SetActive(false);
 	}
 
 	public void OnButtonHint_cancel()
 	{
 		m_Condition = CONDITION.NORMAL;
-		GameObject panelCommon = (GameObject)transform.parent.FindChild("Panel Common").gameObject;
-		GameObject spriteWnd = (GameObject)panelCommon.transform.FindChild("Sprite (wnd_hint_j)").gameObject;
+		GameObject panelCommon = transform.parent.FindChild("Panel Common").gameObject;
+		GameObject spriteWnd = panelCommon.transform.FindChild("Sprite (wnd_hint_j)").gameObject;
 		spriteWnd.SetActive(false);
-		GameObject panelSceneGameMain = (GameObject)transform.parent.FindChild("Panel Scene GameMain").gameObject;
-		GameObject panelHintYesNo = (GameObject)panelSceneGameMain.transform.FindChild("Panel Footer HintYesNo").gameObject;
+		GameObject panelSceneGameMain = transform.parent.FindChild("Panel Scene GameMain").gameObject;
+		GameObject panelHintYesNo = panelSceneGameMain.transform.FindChild("Panel Footer HintYesNo").gameObject;
 		panelHintYesNo.SetActive(false);
-		GameObject panelFooterMain = (GameObject)panelSceneGameMain.transform.FindChild("Panel Footer Main").gameObject;
+		GameObject panelFooterMain = panelSceneGameMain.transform.FindChild("Panel Footer Main").gameObject;
 		panelFooterMain.SetActive(true);
 	}
 
@@ -633,8 +633,8 @@ public class SceneGameMain : MonoBehaviour
 		// Once the hint is opened, any later correct answer shows the hint mark and not the first-
 		// or second-try mark.
 		m_AnswerWithHint = true;
-		GameObject panelSceneGameHint = (GameObject)transform.parent.FindChild("Panel Scene GameHint").gameObject;
-		GameObject spriteLabel = (GameObject)panelSceneGameHint.transform.FindChild("Label").gameObject;
+		GameObject panelSceneGameHint = transform.parent.FindChild("Panel Scene GameHint").gameObject;
+		GameObject spriteLabel = panelSceneGameHint.transform.FindChild("Label").gameObject;
 		spriteLabel.SetActive(true);
 		UILabel uILabel = (UILabel)spriteLabel.GetComponent(typeof(UILabel));
 		switch (MyRoot.glb.m_BackupData.m_Language)
@@ -662,19 +662,19 @@ public class SceneGameMain : MonoBehaviour
 	}
 	
 	public void OpenInputWindow(INPUTMODE mode) {
-		GameObject goInputWindow = (GameObject)transform.FindChild("Panel InputWindow").gameObject;
+		GameObject goInputWindow = transform.FindChild("Panel InputWindow").gameObject;
 		goInputWindow.transform.FindChild("dig0").gameObject.SetActive(false);
 		goInputWindow.transform.FindChild("dig1").gameObject.SetActive(false);
 		goInputWindow.transform.FindChild("dig2").gameObject.SetActive(false);
 		for (int i = 0; i < 10; i++)
 		{
-			GameObject obj = (GameObject)transform.FindChild("Panel Footer NumKey/Button Num" + i.ToString("D1")).gameObject;
+			GameObject obj = transform.FindChild("Panel Footer NumKey/Button Num" + i.ToString("D1")).gameObject;
 			AppearAnim ctrlAnim = (AppearAnim)obj.GetComponent(typeof(AppearAnim));
 			// The number keys appear one after another, 0.1 s apart, and the input window follows
 			// at 1 s.
 			ctrlAnim.AnimStart(i * 0.1f, 1);
 		}
-		GameObject obj2 = (GameObject)transform.FindChild("Panel InputWindow").gameObject;
+		GameObject obj2 = transform.FindChild("Panel InputWindow").gameObject;
 		AppearAnim ctrlAnim2 = (AppearAnim)obj2.GetComponent(typeof(AppearAnim));
 		ctrlAnim2.AnimStart(1.0f, 2);
 		transform.FindChild("Panel Footer NumKey").gameObject.SetActive(true);
@@ -692,7 +692,7 @@ public class SceneGameMain : MonoBehaviour
 	{
 		m_Condition = CONDITION.KOTAE_INPUT;
 		transform.FindChild("Panel Footer Main").gameObject.SetActive(false);
-		GameObject goInputWindow = (GameObject)transform.FindChild("Panel InputWindow").gameObject;
+		GameObject goInputWindow = transform.FindChild("Panel InputWindow").gameObject;
 		goInputWindow.transform.FindChild("Sprite (fusen)").gameObject.SetActive(false);
 		goInputWindow.transform.FindChild("Sprite (sgn_answer_e)").gameObject.SetActive(true);
 		goInputWindow.transform.FindChild("Sprite (sgn_answer_j)").gameObject.SetActive(false);
@@ -780,10 +780,10 @@ public class SceneGameMain : MonoBehaviour
 				m_InputValue = 0;
 				break;
 			}
-			GameObject goPanel = (GameObject)transform.FindChild("Panel InputWindow").gameObject;
-			GameObject goDig0 = (GameObject)goPanel.transform.FindChild("dig0").gameObject;
-			GameObject goDig1 = (GameObject)goPanel.transform.FindChild("dig1").gameObject;
-			GameObject goDig2 = (GameObject)goPanel.transform.FindChild("dig2").gameObject;
+			GameObject goPanel = transform.FindChild("Panel InputWindow").gameObject;
+			GameObject goDig0 = goPanel.transform.FindChild("dig0").gameObject;
+			GameObject goDig1 = goPanel.transform.FindChild("dig1").gameObject;
+			GameObject goDig2 = goPanel.transform.FindChild("dig2").gameObject;
 			UISprite speDig0 = (UISprite)goDig0.GetComponent(typeof(UISprite));
 			UISprite speDig1 = (UISprite)goDig1.GetComponent(typeof(UISprite));
 			UISprite speDig2 = (UISprite)goDig2.GetComponent(typeof(UISprite));
