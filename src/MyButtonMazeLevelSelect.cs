@@ -38,11 +38,11 @@ public class MyButtonMazeLevelSelect : MonoBehaviour {
 
 	void setValue (int level) {
 		
-		GameObject goPanelCheckBoxBlock = base.gameObject.transform.parent.parent.FindChild ("Panel CheckBox Block").gameObject;
+		GameObject goPanelCheckBoxBlock = gameObject.transform.parent.parent.FindChild ("Panel CheckBox Block").gameObject;
 		DrawCheckBoxBlock dcbb = (DrawCheckBoxBlock)goPanelCheckBoxBlock.GetComponent ("DrawCheckBoxBlock");
 		dcbb.m_Number = level;
 		
-		GameObject goPanelLevel = base.gameObject.transform.parent.parent.FindChild ("Panel Level").gameObject;
+		GameObject goPanelLevel = gameObject.transform.parent.parent.FindChild ("Panel Level").gameObject;
 		DrawLevel dl = (DrawLevel)goPanelLevel.GetComponent ("DrawLevel");
 		dl.m_Number = level;
 		

@@ -1,11 +1,7 @@
 using UnityEngine;
 
-[ExecuteInEditModeAttribute]
+[ExecuteInEditMode]
 public class UITiledSprite : UISlicedSprite {
-    public UITiledSprite()
-    {
-    }
-    
     /// <summary>
     /// Reports the tiled type, so NGUI draws this sliced sprite tiled.
     /// </summary>

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-[ExecuteInEditModeAttribute]
+[ExecuteInEditMode]
 [AddComponentMenu("NGUI/UI/Viewport Camera")]
 [RequireComponent(typeof(Camera))]
 public class UIViewport : MonoBehaviour {
@@ -10,15 +10,11 @@ public class UIViewport : MonoBehaviour {
     private Camera mCam;
     public float fullSize = 1f;
 
-    public UIViewport()
-    {
-    }
-    
     private void Start()
     {
-        this.mCam = base.camera;
-        if (this.sourceCamera == null) {
-            this.sourceCamera = Camera.main;
+        mCam = camera;
+        if (sourceCamera == null) {
+            sourceCamera = Camera.main;
         }
     }
     
@@ -26,21 +22,21 @@ public class UIViewport : MonoBehaviour {
     {
         // The camera's screen rectangle is taken each frame from where the two markers appear
         // through the source camera.
-        if (this.topLeft != null && this.bottomRight != null) {
-            Vector3 vector = this.sourceCamera.WorldToScreenPoint(this.topLeft.position);
-            Vector3 vector2 = this.sourceCamera.WorldToScreenPoint(this.bottomRight.position);
+        if (topLeft != null && bottomRight != null) {
+            Vector3 topLeftScreen = sourceCamera.WorldToScreenPoint(topLeft.position);
+            Vector3 bottomRightScreen = sourceCamera.WorldToScreenPoint(bottomRight.position);
             // Screen y grows upward, so the bottom-right marker gives the rect's y origin. Its
             // height is top minus bottom.
-            Rect rect = new Rect(vector.x / (float)Screen.width, vector2.y / (float)Screen.height, (vector2.x - vector.x) / (float)Screen.width, (vector.y - vector2.y) / (float)Screen.height);
+            Rect rect = new Rect(topLeftScreen.x / Screen.width, bottomRightScreen.y / Screen.height, (bottomRightScreen.x - topLeftScreen.x) / Screen.width, (topLeftScreen.y - bottomRightScreen.y) / Screen.height);
             // Orthographic size follows the rect height, so content keeps its scale. Example:
             // fullSize 1, half-screen rect gives size 0.5.
-            float num = this.fullSize * rect.height;
+            float size = fullSize * rect.height;
             // Only assign when the value differs.
-            if (rect != this.mCam.rect) {
-                this.mCam.rect = rect;
+            if (rect != mCam.rect) {
+                mCam.rect = rect;
             }
-            if (this.mCam.orthographicSize != num) {
-                this.mCam.orthographicSize = num;
+            if (mCam.orthographicSize != size) {
+                mCam.orthographicSize = size;
             }
         }
     }
