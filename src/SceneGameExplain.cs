@@ -28,16 +28,16 @@ public class SceneGameExplain : MonoBehaviour {
                 case MyRoot.Lang.LANG_EN:
                     strAns = "Ans. ";
                     // English explanation rows are 18..26 of the problem data; Japanese are 8..16.
-                    m_PageBgn = 18;
-                    m_PageEnd = 26;
+                    m_PageBgn = (int)ReadText.PROB.EN_EXP1;
+                    m_PageEnd = (int)ReadText.PROB.EN_EXP9;
                     m_Page = m_PageBgn;
                     break;
                 case MyRoot.Lang.LANG_JP:
                 // Any language other than English falls back to Japanese.
                 default:
                     strAns = "答: ";
-                    m_PageBgn = 8;
-                    m_PageEnd = 16;
+                    m_PageBgn = (int)ReadText.PROB.EXP1;
+                    m_PageEnd = (int)ReadText.PROB.EXP9;
                     m_Page = m_PageBgn;
                     break;
             }
@@ -67,8 +67,8 @@ public class SceneGameExplain : MonoBehaviour {
             UILabel compo = (UILabel)objKotae.GetComponent(typeof(UILabel));
             compo.text = 
                 strAns
-                + MyRoot.glb.com_ReadText.GetProblemData(1 + MyRoot.glb.m_Work.m_MazeNumberThrough)[5] 
-                + " " + MyRoot.glb.com_ReadText.GetProblemData(1 + MyRoot.glb.m_Work.m_MazeNumberThrough)[6]
+                + MyRoot.glb.com_ReadText.GetProblemData(1 + MyRoot.glb.m_Work.m_MazeNumberThrough)[(int)ReadText.PROB.ANSWER] 
+                + " " + MyRoot.glb.com_ReadText.GetProblemData(1 + MyRoot.glb.m_Work.m_MazeNumberThrough)[(int)ReadText.PROB.UNIT]
                 + "\n";
         }
 

@@ -636,13 +636,13 @@ public class SceneGameMain : MonoBehaviour
 		GameObject panelSceneGameHint = transform.parent.FindChild("Panel Scene GameHint").gameObject;
 		GameObject spriteLabel = panelSceneGameHint.transform.FindChild("Label").gameObject;
 		spriteLabel.SetActive(true);
-		UILabel uILabel = (UILabel)spriteLabel.GetComponent(typeof(UILabel));
+		UILabel hintLabel = (UILabel)spriteLabel.GetComponent(typeof(UILabel));
 		switch (MyRoot.glb.m_BackupData.m_Language)
 		{
 		// The hint is field 17 of the problem data for English and field 7 for Japanese or any
 		// other language.
-		case MyRoot.Lang.LANG_EN: uILabel.text = MyRoot.glb.com_ReadText.GetProblemData(1 + MyRoot.glb.m_Work.m_MazeNumberThrough)[17]; break;
-		case MyRoot.Lang.LANG_JP: default: uILabel.text = MyRoot.glb.com_ReadText.GetProblemData(1 + MyRoot.glb.m_Work.m_MazeNumberThrough)[7]; break;
+		case MyRoot.Lang.LANG_EN: hintLabel.text = MyRoot.glb.com_ReadText.GetProblemData(1 + MyRoot.glb.m_Work.m_MazeNumberThrough)[(int)ReadText.PROB.EN_HINT]; break;
+		case MyRoot.Lang.LANG_JP: default: hintLabel.text = MyRoot.glb.com_ReadText.GetProblemData(1 + MyRoot.glb.m_Work.m_MazeNumberThrough)[(int)ReadText.PROB.HINT]; break;
 		}
 		transform.parent.FindChild("Panel Scene GameHint").gameObject.SetActive(true);
 		transform.FindChild("Panel Footer Main").gameObject.SetActive(false);
@@ -719,7 +719,7 @@ public class SceneGameMain : MonoBehaviour
 			// The expected answer is field 5 of the problem data for puzzle number
 			// m_MazeNumberThrough + 1. It is parsed on every judge, so a non-numeric field throws
 			// here.
-			m_AnswerCorrect = (m_InputValue == int.Parse(MyRoot.glb.com_ReadText.GetProblemData(1 + MyRoot.glb.m_Work.m_MazeNumberThrough)[5]));	// 解答１は5番目
+			m_AnswerCorrect = (m_InputValue == int.Parse(MyRoot.glb.com_ReadText.GetProblemData(1 + MyRoot.glb.m_Work.m_MazeNumberThrough)[(int)ReadText.PROB.ANSWER]));	// 解答１は5番目
 			m_JudgeAnimActive = true;
 			break;
 		default:
