@@ -84,7 +84,6 @@ public class DDLabel : MonoBehaviour {
 			trash101.LabelRelease();
 			gameObject.transform.localScale = m_BaseScale;
 			changeDepth(-100);
-			m_cond++;
 			m_cond=0;
 			break;
 
@@ -99,7 +98,6 @@ public class DDLabel : MonoBehaviour {
 			trash201.Enter();
 			// 自らを削除
 			GameObject.Destroy(gameObject);
-			m_cond++;
 			m_cond=0;
 			break;
 
